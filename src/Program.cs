@@ -23,14 +23,13 @@ namespace CF_Backup_Cleaner
                 iExtCount = fileTmpInfo.Length;
 
                 int iTotalCount = 0;
-                FileInfo[] fileInfo = di.GetFiles();
+                FileSystemInfo[] fileInfo = di.GetFileSystemInfos();
                 iTotalCount = fileInfo.Length;
 
                 if (iExtCount > 0)
                 {
 
-                    // GetFiles counts only files, so subfolders are ignored: a folder holding only
-                    // .tmp files plus subdirectories is deleted recursively with them.
+                    // Subfolders count too, so a folder that holds any is never deleted whole.
                     if (iExtCount == iTotalCount)
                     {
                         //delete directory

@@ -33,6 +33,7 @@ namespace CF_Backup_Cleaner.Tests
             Assert.Empty(Run(Restore + "/a.tmp", Restore + "/b.tmp"));
             Assert.Equal(new[] { Restore, Restore + "/keep.txt" }, Run(Restore + "/a.tmp", Restore + "/keep.txt"));
             Assert.Equal(new[] { Restore, Restore + "/keep.txt" }, Run(Restore + "/keep.txt"));
+            Assert.Equal(new[] { Restore, Restore + "/sub", Restore + "/sub/keep.txt" }, Run(Restore + "/a.tmp", Restore + "/sub/keep.txt"));
         }
 
         [Fact]
