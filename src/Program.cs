@@ -17,14 +17,12 @@ namespace CF_Backup_Cleaner
             if (Directory.Exists(Program.strTempRestoreDir))
             {
                 DirectoryInfo di = new DirectoryInfo(Program.strTempRestoreDir);
-                int iExtCount = 0;
 
                 FileInfo[] fileTmpInfo = di.GetFiles(Program.strTempRestoreExtension);
-                iExtCount = fileTmpInfo.Length;
+                int iExtCount = fileTmpInfo.Length;
 
-                int iTotalCount = 0;
                 FileSystemInfo[] fileInfo = di.GetFileSystemInfos();
-                iTotalCount = fileInfo.Length;
+                int iTotalCount = fileInfo.Length;
 
                 if (iExtCount > 0)
                 {
